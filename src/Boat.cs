@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the boat only once unlocked, and plays its open animation once.
+/// </summary>
+public class Boat : MonoBehaviour 
+{
+	private bool a = false;
+
+	void Start () 
+	{
+		// Player.empty marks the newly opened object as the boat, not a player.
+		if (ProgressLoader.OpenBoat && StaticVariables.openNewObject && 
+		    StaticVariables.newObject == Player.empty)
+		{
+			Animator _anim = GetComponent<Animator>();
+			_anim.SetBool("open", true);
+			a = true;
+		}
+		if (!ProgressLoader.OpenBoat)
+			gameObject.SetActive(false);
+	}
+
+	/// <summary>
+	/// The shared open flags are cleared one frame after Start.
+	/// </summary>
+	void Update()
+	{
+		if (a)
+		{
+			Debug.Log ("++");
+			a = false;
+			StaticVariables.openNewObject = false;
+			StaticVariables.newObject = Player.empty;
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Exit : TappedElement 
+{
+	public override void Action ()
+	{
+		Application.Quit ();
+		base.Action ();
+	}
+}

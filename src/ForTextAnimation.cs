@@ -1,0 +1,40 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ForTextAnimation : MonoBehaviour {
+
+	private string text;
+
+	public Text _t;
+
+	public string[] str; 
+	private int i = 0;
+	
+	private int _i = -1;
+
+	// Use this for initialization
+	void Start () 
+	{
+	
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+		// Writes the text only when the index changes, not every frame.
+		if (_i != i)
+		{
+			_t.text = str[i];
+			_i = i;
+		}
+	}
+
+	/// <summary>
+	/// No bounds check: Next past the last string makes Update index outside str.
+	/// </summary>
+	public void Next()
+	 {
+		i++;
+	}
+}

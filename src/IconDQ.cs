@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class IconDQ : MonoBehaviour {
+
+
+	private Animator _anim;
+
+	private bool a;
+
+	// Use this for initialization
+	void Start () 
+	{
+		_anim = GetComponent<Animator>();
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	
+		// a makes the check run once per instance; the animation plays only if the flag is seen on
+		// the Level screen.
+		if (DailyQuestPattern.imPassed && !a)
+		{
+			a = true;
+			if (StaticVariables.screen == Screen.Level)
+				_anim.SetBool("play", true);	
+		}
+	}
+
+	public void DisablePlay()
+	{
+		_anim.SetBool("play", false);
+	}
+}

@@ -1,0 +1,37 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts game overs played as DiscoBall.
+/// </summary>
+public class SeeUFO : DailyQuestPattern {
+
+	public override void Start () 
+	{
+	
+		base.Start ();
+	}
+	
+	public override void Update ()
+	{
+
+		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= 3 && !passed)
+		{
+			if (StaticVariables.player == Player.DiscoBall)
+			{
+				if (! set)
+				{
+					set = true;
+					current++;
+					if (current >= need)
+						passed = true;
+					
+					DQLoader.Save(true);
+				}
+			}
+		}
+		else 
+			set = false;
+		
+		base.Update ();
+	}
+}
