@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+public enum CarouselState { None, Start, Play, Finish, End }
+
 /// <summary>
 /// Decides whether a case spawns this run and, after game over, plays the reveal carousel for the
 /// bottle inside it.
@@ -175,11 +177,13 @@ public class CaseManager : MonoBehaviour
             switch (cState)
             {
                 case CarouselState.None:
+                    // A case opened during this run is revealed at game over.
+                    if (StaticVariables.openNewObject)
+                        cState = CarouselState.Start;
                     break;
                 case CarouselState.Start:
                     if (StaticVariables.gaV3 != null)
                         StaticVariables.gaV3.LogScreen("Open carousel");
-                    // The reveal starts only when something else sets cState to Start.
                     OpenСarousel();
                     cState = CarouselState.Play;
                     break;
@@ -218,6 +222,7 @@ public class CaseManager : MonoBehaviour
         {
             prefabsIconCase[i]._go.SetActive(true);
             prefabsIconCase[i].xSpeed = speedX;
+            prefabsIconCase[i].Play();
         }
         // Icon order in prefabsIconCase must match this mapping; the array needs at least 13
         // entries.

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Xml.Serialization;
 
+public enum TypeDQ { Empty, MissCase, CrossNmetersTV, CrossNmetersRadio, CrossNmetersDuck, CrossNmetersMine, SeeUFO }
+
 
 /// <summary>
 /// Base for daily quests: subclasses count events into current, and this Update pays the reward

@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
 
+public enum StatusTV { visisble, open }
+
 public class LogicTV : TappedElement {
 
     Animator _anim;

@@ -43,7 +43,7 @@ public class MainMenuLogic : MonoBehaviour {
 		}
 	}
 
-	private void Click()
+	internal static void Click()
 	{
 		// Random.Range with ints excludes max, so the easy pool runs from NoLevelScene through
 		// NoLevelScene + EasyLevels - 2. For example, with NoLevelScene 3 and EasyLevels 5, the

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Xml.Serialization;
 
+public enum ClassCases { EasyLevels, d60, d100, d170 }
+
 /// <summary>
 /// Saved player progress; missing XML elements keep these field defaults.
 /// </summary>

@@ -1,5 +1,7 @@
 using UnityEngine;
 
+public enum TypeBody { Sun, Moon }
+
 
 /// <summary>
 /// The sun and moon are dragged together. Whatever one moves, the other moves the same distance,

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Xml.Serialization;
 
+public enum TypeThing { Hat, Suit, HatPenguin, Rod }
+
 [System.Serializable]
 public class ThingSerializable {
 
