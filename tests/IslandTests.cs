@@ -245,8 +245,10 @@ public class IslandTests
         Assert.Contains("<hat>Santa</hat>", g.File("DQ.dat"));
         Assert.True(g.Get<CameraEffects>("Main Camera").snow.isPlaying);
 
+        ThingLoader.BuyThing("Sailor");
         g.Tap("SuitPerson");
-        Assert.Equal("Suit", DQLoader.Suit);
+        Assert.Equal("Sailor", DQLoader.Suit);
+        Assert.Equal("Sailor2", g.Get<SpriteRenderer>("sbody").sprite.name);
         ThingLoader.BuyThing("SnowP");
         g.Tap("HatPenguin");
         Assert.Equal("SnowP", g.Get<SpriteRenderer>("HatPenguin").sprite.name);
