@@ -30,13 +30,19 @@ public class IslandTests
         g.Send("Main Camera", "Right");
         g.Wait(1.1f);
         Assert.Equal(4, g.Pos("Main Camera").x, 3);
+        g.Send("Main Camera", "Left");
+        g.Wait(1.1f);
+        Assert.Equal(0, g.Pos("Main Camera").x, 3);
 
         g.Run("press 900 600", "move 700 600", "move 500 600");
         g.Wait(0.3f);
         g.Run("release");
         float x = g.Pos("Main Camera").x;
         g.Wait(1);
-        Assert.True(g.Pos("Main Camera").x > x && x > 4);
+        Assert.True(g.Pos("Main Camera").x > x && x > 0);
+        g.Run("press 1200 600", "move 800 600", "move 400 600");
+        g.Wait(0.3f);
+        g.Run("release");
         g.Wait(15);
         Assert.Equal(10, g.Pos("Main Camera").x);
 
@@ -244,6 +250,7 @@ public class IslandTests
         Assert.Equal("Santa", g.Get<SpriteRenderer>("HatPerson").sprite.name);
         Assert.Contains("<hat>Santa</hat>", g.File("DQ.dat"));
         Assert.True(g.Get<CameraEffects>("Main Camera").snow.isPlaying);
+        Assert.False(g.Get<CameraEffects>("Main Camera").rain.isPlaying);
 
         ThingLoader.BuyThing("Sailor");
         g.Tap("SuitPerson");
@@ -268,6 +275,8 @@ public class IslandTests
 
         g = g.Restart().Island(() => ProgressLoader.CanSeeTV());
         Assert.Equal("1:5|0/7", g.Get<Text>("Screen").text.Replace("\r\n", "|"));
+        g.Wait(1);
+        Assert.Equal("1:4|0/7", g.Get<Text>("Screen").text.Replace("\r\n", "|"));
         g.Tap("TV");
         Assert.DoesNotContain("Ad shown", g.Log.ToString());
         for (int i = 1; i <= 7; i++)

@@ -175,7 +175,11 @@ public class LevelTests
         Assert.Single(g.Log.ToString().Split('\n'), l => l.StartsWith("GA event: OPEN CASE"));
 
         Put(g, 62, 57);
+        g.Wait(1);
+        CaseIcon[] icons = g.Get<CaseManager>("CaseManager").prefabsIconCase;
+        Assert.All(icons, icon => Assert.True(Game.Field<bool>(icon, "play")));
         for (int i = 0; i < 60 * 30 && CaseManager.cState != CarouselState.End; i++) g.Wait(1 / 60f);
+        Assert.All(icons, icon => Assert.False(Game.Field<bool>(icon, "play")));
         Assert.Equal(CarouselState.End, CaseManager.cState);
         Assert.Equal(g.Pos("center").x, g.Pos("Icon" + StaticVariables.newObject).x, 1);
         Assert.True(ProgressLoader.GetBottle(StaticVariables.newObject));
