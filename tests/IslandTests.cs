@@ -60,14 +60,10 @@ public class IslandTests
     public void SwipeCamera_ArrivesAtTheUnlockedBottleOrPlaysTheBoatAndLocksInput()
     {
         Game g = new Game().Island(() => ProgressLoader.SetOpenBottle(Player.Coconut));
-        StaticVariables.openNewObject = true;
-        StaticVariables.newObject = Player.Coconut;
-        Engine.Load(1);
+        g.Arrive(Player.Coconut);
         Assert.Equal(-2, g.Pos("Main Camera").x);
 
-        StaticVariables.openNewObject = true;
-        StaticVariables.newObject = Player.empty;
-        Engine.Load(1);
+        g.Arrive(Player.empty);
         Animator anim = g.Get<Animator>("Main Camera");
         Assert.True(anim.enabled && anim.GetBool("play"));
         g.Tap("Mast");
@@ -87,10 +83,7 @@ public class IslandTests
         Assert.False(g.Get<SpriteRenderer>("iceNote").enabled || g.Get<CircleCollider2D>("iceNote").enabled);
         Assert.False(g.Get<Animator>("Long").GetBool("open"));
 
-        StaticVariables.openNewObject = true;
-        StaticVariables.newObject = Player.Long;
-        Engine.Load(1);
-        g.Wait(0.05f);
+        g.Arrive(Player.Long);
         Assert.True(g.Get<Animator>("Long").GetBool("open"));
         Assert.False(StaticVariables.openNewObject);
 
@@ -143,10 +136,7 @@ public class IslandTests
         g.Tap("pumpkin");
         Assert.InRange(Application.loadedLevel, 3, 4);
 
-        StaticVariables.openNewObject = true;
-        StaticVariables.newObject = Player.Radio;
-        Engine.Load(2);
-        g.Wait(0.05f);
+        g.Arrive(Player.Radio, 2);
         Assert.Equal(6, g.Pos("Main Camera").x);
     }
 
@@ -218,10 +208,7 @@ public class IslandTests
         g.Wait(1);
         Assert.False(disco.isPlaying);
 
-        StaticVariables.openNewObject = true;
-        StaticVariables.newObject = Player.empty;
-        Engine.Load(1);
-        g.Wait(0.05f);
+        g.Arrive(Player.empty);
         Assert.True(g.Get<Animator>("Boat").GetBool("open"));
         Assert.False(StaticVariables.openNewObject);
 
