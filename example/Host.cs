@@ -42,7 +42,7 @@ public class Host
             case "release": Input.Release(); Engine.Frame(); break;
             case "wait": Wait(Num(w[1])); break;
             case "send": Find(w[1]).SendMessage(w[2], w.Length > 3 ? Arg(w[3]) : null); break;
-            case "put": Find(w[1]).transform.position = new Vector3(Num(w[2]), Num(w[3]), Find(w[1]).transform.position.z); break;
+            case "put": Transform t = Find(w[1]).transform; t.position = new Vector3(Num(w[2]), Num(w[3]), t.position.z); break;
             case "load": Engine.Load(int.Parse(w[1])); break;
             case "show": output.WriteLine(Show(w[1])); break;
             default: throw new ArgumentException("Unknown command: " + w[0]);
