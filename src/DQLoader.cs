@@ -152,6 +152,7 @@ public static class DQLoader{
 		dqs.quest2 = new DailyQuestPatternSerializable ();
 		dqs.quest3 = new DailyQuestPatternSerializable ();
 		GenerateNew (allDQs);
+		initialization = true;
 
 	}
 
@@ -162,9 +163,9 @@ public static class DQLoader{
 	/// </summary>
 	public static bool Save(bool saveDate){
 		if (dqs != null) {
-			dqs.quest1.SetInDQP (quest1);
-			dqs.quest2.SetInDQP (quest2);
-			dqs.quest3.SetInDQP (quest3);
+			if (quest1 != null) dqs.quest1.SetInDQP (quest1);
+			if (quest2 != null) dqs.quest2.SetInDQP (quest2);
+			if (quest3 != null) dqs.quest3.SetInDQP (quest3);
 
 			if (saveDate) {
 				dqs.date = DateTime.Now;

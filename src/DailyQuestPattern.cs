@@ -46,7 +46,7 @@ public class DailyQuestPattern : MonoBehaviour {
 
 
 	/// <summary>
-	/// Shared by all quests and never reset here; IconDQ reads it to play its animation once.
+	/// Shared by all quests and set here; IconDQ clears it when it plays its animation.
 	/// </summary>
 	[XmlIgnore]
 	public static bool imPassed = false;

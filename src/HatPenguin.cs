@@ -59,6 +59,7 @@ public class HatPenguin : TappedElement {
 		if(t.type == TypeThing.HatPenguin)
 		{
 			_sr.sprite = t.main;
+			DQLoader.Penguin = t.name;
 		}
 	}
 }

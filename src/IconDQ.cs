@@ -23,7 +23,10 @@ public class IconDQ : MonoBehaviour {
 		{
 			a = true;
 			if (StaticVariables.screen == Screen.Level)
+			{
 				_anim.SetBool("play", true);	
+				DailyQuestPattern.imPassed = false;
+			}
 		}
 	}
 

@@ -80,10 +80,10 @@ public class LogicTV : TappedElement {
             case StatusTV.visisble:
                 if (time >= 0)
                 {
-                    // Splits seconds into minutes and rounded seconds, e.g. 65 gives 1:5. Seconds
-                    // are not zero-padded, and 59.6 shows as 0:60.
+                    // Splits seconds into minutes and whole seconds, e.g. 65 gives 1:5. Seconds
+                    // are not zero-padded, and 59.6 shows as 0:59.
                     int minute = (int)(time / 60);
-                    int sec = Mathf.RoundToInt(time - minute * 60);
+                    int sec = (int)(time - minute * 60);
                     _text.text = minute + ":" + sec + "\r\n" + ProgressLoader.ClickOnTV()+"/7";
                 }
                 else
@@ -108,7 +108,7 @@ public class LogicTV : TappedElement {
                 if (time >= 0)
                 {
                     int minute = (int)(time / 60);
-                    int sec = Mathf.RoundToInt(time -minute*60);
+                    int sec = (int)(time -minute*60);
                     _text.text = minute + ":" + sec + "\r\n" + ProgressLoader.ClickOnTV() + "/7";
                 }
                 break;

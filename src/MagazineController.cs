@@ -777,6 +777,7 @@ public class MagazineController : MonoBehaviour
     /// </summary>
     void Swipe()
     {        
+        if (openDoubleScreen) return;
         if (posX > edgeForList)
         {
             if (status != Magazine.Map)
@@ -1017,6 +1018,7 @@ public class MagazineController : MonoBehaviour
     /// </summary>
     public void ClickRight()
     {
+        if (openDoubleScreen) return;
         print("old: " + status);
         status = status + 1;
         if ((int)status > 6)
@@ -1031,6 +1033,7 @@ public class MagazineController : MonoBehaviour
     /// </summary>
     public void ClickLeft()
     {
+        if (openDoubleScreen) return;
         print("old: " + status);
         status = status - 1;
         if ((int)status < 2)

@@ -64,6 +64,7 @@ public class SuitPerson : TappedElement {
 			sbody.sprite = t.sprite[2];
 			s4.sprite = t.sprite[1];
 			s3.sprite = t.sprite[0];
+			DQLoader.Suit = t.name;
 		}
 	}
 	private void Change()

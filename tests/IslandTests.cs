@@ -261,9 +261,9 @@ public class IslandTests
         Assert.False(g.Get("TV").activeSelf);
 
         g = g.Restart().Island(() => ProgressLoader.CanSeeTV());
-        Assert.Equal("1:5|0/7", g.Get<Text>("Screen").text.Replace("\r\n", "|"));
-        g.Wait(1);
         Assert.Equal("1:4|0/7", g.Get<Text>("Screen").text.Replace("\r\n", "|"));
+        g.Wait(1);
+        Assert.Equal("1:3|0/7", g.Get<Text>("Screen").text.Replace("\r\n", "|"));
         g.Tap("TV");
         Assert.DoesNotContain("Ad shown", g.Log.ToString());
         for (int i = 1; i <= 7; i++)
@@ -279,5 +279,16 @@ public class IslandTests
         g.Tap("TV");
         Assert.Equal(Player.TV, StaticVariables.player);
         Assert.InRange(Application.loadedLevel, 3, 4);
+    }
+
+    [Fact]
+    public void Tv_CountdownSecondsRunFrom59To0()
+    {
+        Game g = new Game().Island(() => ProgressLoader.CanSeeTV());
+        LogicTV.time = 420.2f;
+        g.Wait(0.1f);
+        Assert.Equal("7:0|0/7", g.Get<Text>("Screen").text.Replace("\r\n", "|"));
+        g.Wait(0.2f);
+        Assert.Equal("6:59|0/7", g.Get<Text>("Screen").text.Replace("\r\n", "|"));
     }
 }

@@ -193,4 +193,40 @@ public class JournalTests
         g.Tap("pumpkin");
         Assert.InRange(Application.loadedLevel, 3, 4);
     }
+
+    [Fact]
+    public void Store_ABoughtSuitAndPenguinHatAreKeptOverARestart()
+    {
+        Game g = Journal();
+        DQLoader.AddMoney(147);
+        Click(g, "ClickStore");
+        Click(g, "ClickOn6");
+        Click(g, "ClickOn");
+        g.Tap("Journal");
+        Click(g, "ClickStore");
+        Click(g, "ClickLeft");
+        Click(g, "ClickOn1");
+        Click(g, "ClickOn");
+
+        g = g.Restart().Island();
+        Assert.Equal("Sailor2", g.Get<SpriteRenderer>("sbody").sprite.name);
+        Assert.Equal("Hat1p", g.Get<SpriteRenderer>("HatPenguin").sprite.name);
+    }
+
+    [Fact]
+    public void Store_ArrowsAndSwipesLeaveThePageUnderAnOpenDialog()
+    {
+        Game g = Journal();
+        DQLoader.AddMoney(197);
+        Click(g, "ClickStore");
+        Click(g, "ClickOn1");
+        Click(g, "ClickRight");
+        Assert.Equal("journal2", Page(g));
+        Click(g, "ClickLeft");
+        Assert.Equal("journal2", Page(g));
+        Swipe(g, 1000, 300);
+        Assert.Equal("journal2", Page(g));
+        Click(g, "ClickOn");
+        Assert.Equal("Santa", DQLoader.Hat);
+    }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
+using System.Xml.Serialization;
 using UnityEngine;
 using Xunit;
 
@@ -190,5 +193,47 @@ public class QuestTests
         DQLoader.dqs.date = DateTime.Now.AddHours(-1);
         g.Wait(0.1f);
         Assert.False(DQLoader.Q1.passed || DQLoader.Q2.passed || DQLoader.Q3.passed);
+    }
+
+    [Fact]
+    public void FirstLaunch_OnlyTheThreeSavedQuestsLiveAndEachPaysOnce()
+    {
+        Game g = new Game().Island();
+        DailyQuestPattern[] live = Engine.Objects.Select(o => o.GetComponent<DailyQuestPattern>()).Where(q => q != null).ToArray();
+        Assert.Equal(new[] { DQLoader.quest1, DQLoader.quest2, DQLoader.quest3 }, live);
+        foreach (DailyQuestPattern q in live) q.passed = true;
+        g.Wait(0.1f);
+        Assert.Equal(3 + live.Sum(q => q.reward), DQLoader.MyMoney);
+    }
+
+    [Fact]
+    public void IconDQ_PlaysOnlyAtTheLevelWhereAQuestPassed()
+    {
+        Game g = new Game().Island();
+        g.Play(Player.pumpkin);
+        DQLoader.quest1.passed = true;
+        g.Wait(0.1f);
+        Assert.True(g.Get<Animator>("IconDQ").GetBool("play"));
+        g.Play(Player.pumpkin);
+        g.Wait(0.1f);
+        Assert.False(g.Get<Animator>("IconDQ").GetBool("play"));
+    }
+
+    [Fact]
+    public void Save_KeepsTheRecordOfALeftOutQuestAndAPassPaysOnce()
+    {
+        Game g = new Game().Island();
+        DQSerializable saved = DQLoader.dqs;
+        saved.quest1.dqName = "SeeUFO";
+        saved.quest2.dqName = "PlayOnMap";
+        saved.quest3 = new DailyQuestPatternSerializable { dqName = "CrossNmeters", current = 2 };
+        saved.myMoney = 20;
+        using (Stream file = System.IO.File.Create(Path.Combine(g.Dir, "DQ.dat"))) new XmlSerializer(typeof(DQSerializable)).Serialize(file, saved);
+
+        g = g.Restart().Island();
+        Run(g, Player.pumpkin, 31);
+        Assert.Equal(25, DQLoader.MyMoney);
+        Assert.Contains("<dqName>SeeUFO</dqName>", g.File("DQ.dat"));
+        Assert.Contains("<dqName>CrossNmeters</dqName><giveReward>true</giveReward><current>3</current><passed>true</passed>", Regex.Replace(g.File("DQ.dat"), "\\s", ""));
     }
 }
