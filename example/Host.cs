@@ -54,10 +54,12 @@ public class Host
         for (int i = 0; i < Math.Round(seconds * 60) && !Engine.QuitRequested; i++) Engine.Frame();
     }
 
-    /// <summary>The object of that name, active or not; the newest where names repeat.</summary>
+    /// <summary>The object of that name, active or not; the newest where names repeat. PARENT/NAME is the child NAME of the newest PARENT.</summary>
     public static GameObject Find(string name)
     {
-        GameObject go = Engine.Objects.LastOrDefault(o => o.name == name);
+        string[] path = name.Split('/');
+        GameObject go = Engine.Objects.LastOrDefault(o => o.name == path[0]);
+        for (int i = 1; i < path.Length && go != null; i++) go = go.transform.FindChild(path[i])?.gameObject;
         if (go == null) throw new ArgumentException("No object named " + name);
         return go;
     }
@@ -75,7 +77,9 @@ public class Host
         Vector3 px = Pixel(name);
         string line = name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position + " px (" + (int)px.x + ", " + (int)px.y + ")";
         SpriteRenderer sr = go.GetComponent<SpriteRenderer>();
-        if (sr != null) line += " sprite " + sr.sprite + " " + sr.color + (sr.enabled ? "" : " hidden");
+        if (sr != null) line += " sprite " + sr.sprite + " " + sr.color + " order " + sr.sortingOrder + (sr.enabled ? "" : " hidden");
+        ParticleSystem ps = go.GetComponent<ParticleSystem>();
+        if (ps != null) line += ps.isPlaying ? " playing" : " stopped";
         Image image = go.GetComponent<Image>();
         if (image != null) line += " image " + image.sprite + " " + image.color + (image.enabled ? "" : " hidden");
         Text text = go.GetComponentInChildren<Text>();
