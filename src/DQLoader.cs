@@ -35,7 +35,7 @@ public static class DQLoader{
 
 		XmlSerializer serializer = new XmlSerializer (typeof(DQSerializable));
 
-		TextReader reader = new StreamReader (Application.persistentDataPath + "/DQ.dat");
+		using TextReader reader = new StreamReader (Application.persistentDataPath + "/DQ.dat");
 		// download stays false if the file holds no DQSerializable, and the accessors below then
 		// use null.
 		dqs = serializer.Deserialize (reader) as DQSerializable;

@@ -18,6 +18,7 @@ public class KinematicCamera : MonoBehaviour
     Vector3 pos1, pos2, pos3,pos4;
     [SerializeField]
     float timeSwipe=0.5f, _timeSwipe;
+    bool tapped; // set by Click, cleared by each new press
     public float timeReaction = 0.1f;
 
 
@@ -85,7 +86,7 @@ public class KinematicCamera : MonoBehaviour
         if (Input.GetMouseButtonDown(0)) {
             StartPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
             r = true;
-            _timeSwipe = 0;
+            _timeSwipe = 0; tapped = false;
         }
         if (Input.GetMouseButton(0)) {
             // Under 0.3 squared pixels of travel the drag gives no force and clears any glide, so
@@ -99,9 +100,9 @@ public class KinematicCamera : MonoBehaviour
                 r = true;
             } else { 
                 forceFinger = Vector3.zero;
-                // A press held past timeSwipe without moving calls Click every frame for as long
-                // as it is held.
-                if ((StartPos - new Vector2(Input.mousePosition.x, Input.mousePosition.y)).sqrMagnitude <= 0.1f) {
+                // A press held past timeSwipe without moving calls Click once; its release then
+                // calls nothing more.
+                if (!tapped && (StartPos - new Vector2(Input.mousePosition.x, Input.mousePosition.y)).sqrMagnitude <= 0.1f) {
                     acceleration = forceFinger;
                     Click(false);
                 }
@@ -111,8 +112,8 @@ public class KinematicCamera : MonoBehaviour
         if (Input.GetMouseButtonUp(0)) {
             forceFinger = Vector3.zero;
             // Release within 0.1 squared pixels of the start counts as a tap and stops the glide
-            // first.
-            if ((StartPos - new Vector2(Input.mousePosition.x, Input.mousePosition.y)).sqrMagnitude <= 0.1f) {
+            // first, unless the held press has already tapped.
+            if (!tapped && (StartPos - new Vector2(Input.mousePosition.x, Input.mousePosition.y)).sqrMagnitude <= 0.1f) {
                 acceleration = forceFinger;
                 Click(false);
             }
@@ -131,6 +132,7 @@ public class KinematicCamera : MonoBehaviour
             ray = gameObject.GetComponent<Camera>().ScreenPointToRay(Input.mousePosition);
         else
             ray = gameObject.GetComponent<Camera>().ScreenPointToRay(Input.GetTouch(0).position);
+        tapped = true;
         RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 500, GuiMask);
         if (hit.collider != null)
         {
@@ -149,7 +151,7 @@ public class KinematicCamera : MonoBehaviour
         {
             // A touch that stays still reports Stationary, not Moved, so the hold-to-tap branch
             // needs small finger motion.
-            if (Input.touches[0].phase == TouchPhase.Began) { _timeSwipe = 0;
+            if (Input.touches[0].phase == TouchPhase.Began) { _timeSwipe = 0; tapped = false;
                 StartPos = Input.touches[0].position;
             }
             else if (Input.touches[0].phase == TouchPhase.Moved)
@@ -164,7 +166,7 @@ public class KinematicCamera : MonoBehaviour
                     else { forceFinger = Vector3.zero; acceleration = forceFinger; }
                 }
                 else { forceFinger = Vector3.zero;
-                    if ((StartPos - Input.touches[0].position).sqrMagnitude <= 0.1f)
+                    if (!tapped && (StartPos - Input.touches[0].position).sqrMagnitude <= 0.1f)
                     {
                         acceleration = forceFinger;
                         Click(true);
@@ -174,7 +176,7 @@ public class KinematicCamera : MonoBehaviour
             else if (Input.touches[0].phase == TouchPhase.Ended)
             {
                 forceFinger = Vector3.zero;
-                if ((StartPos - Input.touches[0].position).sqrMagnitude <= 0.1f)
+                if (!tapped && (StartPos - Input.touches[0].position).sqrMagnitude <= 0.1f)
                 {
                     acceleration = forceFinger;
                     Click(true);

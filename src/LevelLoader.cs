@@ -128,7 +128,7 @@ public static class LevelLoader
 	private static bool DownloadLvls()
 	{
 		XmlSerializer xml = new XmlSerializer(typeof(LevelSerializable[]));
-		TextReader tr = new StreamReader(Application.persistentDataPath + "/Levels.dat");
+		using TextReader tr = new StreamReader(Application.persistentDataPath + "/Levels.dat");
 		Lvls = xml.Deserialize(tr) as LevelSerializable[];		
 		tr.Close();
 		if (Lvls != null)

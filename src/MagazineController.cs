@@ -1006,7 +1006,8 @@ public class MagazineController : MonoBehaviour
         if (Advertisement.IsReady("rewardedVideoZone"))
         {
             Advertisement.Show("rewardedVideoZone");
-            StaticVariables.gaV3.LogEvent("Click on ADS", string.Empty, string.Empty, 1);
+            if (StaticVariables.gaV3 != null)
+                StaticVariables.gaV3.LogEvent("Click on ADS", string.Empty, string.Empty, 1);
             DQLoader.AddMoney(4);
             DQLoader.Ads = true;
             ads.enabled = true;

@@ -28,7 +28,8 @@ public class MainMenuLogic : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		StaticVariables.gaV3.LogScreen ("Main Menu");
+		if(StaticVariables.gaV3 != null)
+			StaticVariables.gaV3.LogScreen ("Main Menu");
 		if(!ProgressLoader.GetBottle(Player.Standart))
 		{
 			standartB.color = hide;
@@ -46,10 +47,10 @@ public class MainMenuLogic : MonoBehaviour {
 	internal static void Click()
 	{
 		// Random.Range with ints excludes max, so the easy pool runs from NoLevelScene through
-		// NoLevelScene + EasyLevels - 2. For example, with NoLevelScene 3 and EasyLevels 5, the
-		// picks are scenes 3 to 6.
+		// NoLevelScene + EasyLevels - 1. For example, with NoLevelScene 3 and EasyLevels 3, the
+		// picks are scenes 3 to 5.
 		int min = LevelLoader.NoLevelScene;
-		int max = LevelLoader.NoLevelScene + LevelLoader.EasyLevels - 1;
+		int max = LevelLoader.NoLevelScene + LevelLoader.EasyLevels;
 		if(ProgressLoader.GetEasyPassed())
 		{
 			// Once the easy levels are passed, the pool starts at the last easy slot and runs up
@@ -72,7 +73,8 @@ public class MainMenuLogic : MonoBehaviour {
 			// The player type must be set before the level loads, because the next scene reads
 			// StaticVariables.player.
 			Click();
-			StaticVariables.gaV3.LogEvent ("Choose one", "Standart", string.Empty, 1);
+			if(StaticVariables.gaV3 != null)
+				StaticVariables.gaV3.LogEvent ("Choose one", "Standart", string.Empty, 1);
 		}
 	}
 
@@ -82,7 +84,8 @@ public class MainMenuLogic : MonoBehaviour {
 		{
 			StaticVariables.player = Player.Long;
 			Click();
-			StaticVariables.gaV3.LogEvent ("Choose one", "Long", string.Empty, 1);
+			if(StaticVariables.gaV3 != null)
+				StaticVariables.gaV3.LogEvent ("Choose one", "Long", string.Empty, 1);
 		}
 	}
 
@@ -92,7 +95,8 @@ public class MainMenuLogic : MonoBehaviour {
 		{
 			StaticVariables.player = Player.Big;
 			Click();
-			StaticVariables.gaV3.LogEvent ("Choose one", "Big", string.Empty, 1);
+			if(StaticVariables.gaV3 != null)
+				StaticVariables.gaV3.LogEvent ("Choose one", "Big", string.Empty, 1);
 		}
 	}
 
@@ -103,7 +107,8 @@ public class MainMenuLogic : MonoBehaviour {
 		{
 			StaticVariables.player = Player.OldOldWine;
 			Click();
-			StaticVariables.gaV3.LogEvent ("Choose one", "OldOldWine", string.Empty, 1);
+			if(StaticVariables.gaV3 != null)
+				StaticVariables.gaV3.LogEvent ("Choose one", "OldOldWine", string.Empty, 1);
 		}
 	}
 
@@ -113,7 +118,8 @@ public class MainMenuLogic : MonoBehaviour {
 		{
 			StaticVariables.player = Player.Fridge;
 			Click();
-			StaticVariables.gaV3.LogEvent ("Choose one", "Fridge", string.Empty, 1);
+			if(StaticVariables.gaV3 != null)
+				StaticVariables.gaV3.LogEvent ("Choose one", "Fridge", string.Empty, 1);
 		}
 	}
 
@@ -123,7 +129,8 @@ public class MainMenuLogic : MonoBehaviour {
 		{
 			StaticVariables.player = Player.Radio;
 			Click();
-			StaticVariables.gaV3.LogEvent ("Choose one", "Radio", string.Empty, 1);
+			if(StaticVariables.gaV3 != null)
+				StaticVariables.gaV3.LogEvent ("Choose one", "Radio", string.Empty, 1);
 		}
 	}
 }

@@ -100,7 +100,7 @@ public static class ProgressLoader
 	private static bool DownloadXML()
 	{
 		XmlSerializer xml = new XmlSerializer(typeof(ProgressSeriazible));
-		TextReader tr = new StreamReader(Application.persistentDataPath + "/progress.dat");
+		using TextReader tr = new StreamReader(Application.persistentDataPath + "/progress.dat");
 		progress = xml.Deserialize(tr) as ProgressSeriazible;		
 		tr.Close();
 		if (progress != null)

@@ -98,8 +98,8 @@ public class SunMoonController : TappedElement {
 	{
 		if(Input.GetMouseButton(0))
 		{
-			// The target y is the pointer's world y minus its y at grab time, not an offset from
-			// the body's own start position.
+			// The target y is the body's y at grab time plus how far the pointer has moved since;
+			// startMousePos holds the grab point relative to the body.
 			float mouse = 	_cam.ScreenToWorldPoint(Input.mousePosition).y  - startMousePos.y;
 			float start = _tr.position.y;
 			
@@ -144,7 +144,7 @@ public class SunMoonController : TappedElement {
 	public override void Action ()
 	{
 		target = true;
-		startMousePos = _cam.ScreenToWorldPoint(Input.mousePosition);
+		startMousePos = _cam.ScreenToWorldPoint(Input.mousePosition) - _tr.position;
 		base.Action ();
 	}
 }

@@ -216,10 +216,11 @@ public class ThingLoader : MonoBehaviour {
 	private bool DownloadLvls()
 	{
 		XmlSerializer serializer = new XmlSerializer(typeof(ThingSerializable[]));
-		TextReader reader = new StreamReader(Application.persistentDataPath+"/things.dat");
+		using TextReader reader = new StreamReader(Application.persistentDataPath+"/things.dat");
 		things = serializer.Deserialize(reader) as ThingSerializable[];
-		// Visual and price data come from things1 at the same index, so the saved file must not
-		// hold more entries than things1.
+		// Visual and price data come from things1 at the same index; saved entries past the end of
+		// things1 belong to no item in the scene and are dropped.
+		if (things.Length > things1.Length) System.Array.Resize(ref things, things1.Length);
 		for (int i =0 ; i < things.Length; i ++)
 		{
 			things[i].price = things1[i].price;

@@ -88,7 +88,7 @@ public class IslandTests
         Assert.False(StaticVariables.openNewObject);
 
         g.Tap("pumpkin");
-        Assert.InRange(Application.loadedLevel, 3, 4);
+        Assert.InRange(Application.loadedLevel, 3, 5);
         Assert.Equal(Player.pumpkin, StaticVariables.player);
         Assert.NotNull(g.Get<PumpkinController>("Bottle"));
     }
@@ -106,7 +106,7 @@ public class IslandTests
         ProgressLoader.SetOpenBottle(Player.Standart);
         g.Send("MainMenuLogic", "ClickOnStandart");
         g.Wait(0.05f);
-        Assert.InRange(Application.loadedLevel, 3, 4);
+        Assert.InRange(Application.loadedLevel, 3, 5);
         Assert.Equal(Player.Standart, StaticVariables.player);
     }
 
@@ -134,7 +134,7 @@ public class IslandTests
 
         g.Wait(1);
         g.Tap("pumpkin");
-        Assert.InRange(Application.loadedLevel, 3, 4);
+        Assert.InRange(Application.loadedLevel, 3, 5);
 
         g.Arrive(Player.Radio, 2);
         Assert.Equal(6, g.Pos("Main Camera").x);
@@ -175,7 +175,11 @@ public class IslandTests
         Game g = new Game().Island();
         Vector3 sun = g.Pos("SUN"), moon = g.Pos("MOON");
         Color noon = g.Get<SpriteRenderer>("SUN").color;
-        g.Run("press 100 612", "move 100 300");
+        g.Run("press 100 612", "move 100 576");
+        g.Wait(2);
+        Assert.Equal(3, g.Pos("SUN").y, 2);
+        Assert.Equal(-0.5f, g.Pos("MOON").y, 2);
+        g.Run("move 100 100");
         g.Wait(2);
         g.Run("release");
         Assert.Equal(-1, g.Pos("SUN").y, 3);
@@ -278,7 +282,7 @@ public class IslandTests
         g.Wait(0.2f);
         g.Tap("TV");
         Assert.Equal(Player.TV, StaticVariables.player);
-        Assert.InRange(Application.loadedLevel, 3, 4);
+        Assert.InRange(Application.loadedLevel, 3, 5);
     }
 
     [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -99,6 +100,12 @@ public class JournalTests
         Assert.True(g.Get<Image>("t1Current").enabled);
         Assert.False(g.Get<Image>("timerd0").enabled);
         Assert.NotEqual(old, new[] { DQLoader.Q1.dqName, DQLoader.Q2.dqName, DQLoader.Q3.dqName });
+
+        // The new round's ad pays on the island opened without the splash, so without analytics.
+        g = g.Restart();
+        Advertisement.Initialize("", false);
+        Engine.Load(1);
+        g.Tap("Journal");
         coins = DQLoader.MyMoney;
         Click(g, "ClickOnADS");
         Assert.Equal(coins + 4, DQLoader.MyMoney);
@@ -191,7 +198,7 @@ public class JournalTests
         Click(g, "ClickOnLvlBtn", -1);
         Assert.Equal(g.Pos("btnRnd"), g.Pos("markMap"));
         g.Tap("pumpkin");
-        Assert.InRange(Application.loadedLevel, 3, 4);
+        Assert.InRange(Application.loadedLevel, 3, 5);
     }
 
     [Fact]

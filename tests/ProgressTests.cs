@@ -19,7 +19,7 @@ public class ProgressTests
     }
 
     [Theory]
-    [InlineData(false, 3, 4)]
+    [InlineData(false, 3, 5)]
     [InlineData(true, 5, 13)]
     public void Runs_DrawFromTheEasyPoolUntilLongAndBigAreOwned(bool easyPassed, int min, int max)
     {
@@ -53,7 +53,7 @@ public class ProgressTests
     }
 
     [Fact]
-    public void ThingLoader_MergesAShorterSaveWithTheSceneListAndAnswersUnknownNames()
+    public void ThingLoader_MergesAShorterOrLongerSaveWithTheSceneListAndAnswersUnknownNames()
     {
         string dir = Path.Combine(Path.GetTempPath(), "bottle-test-" + System.Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
@@ -67,5 +67,11 @@ public class ProgressTests
         Assert.Contains("<name>HatHP</name>", File.ReadAllText(Path.Combine(dir, "things.dat")));
         Assert.False(ThingLoader.OpenThing(TypeThing.Hat, "Crown"));
         Assert.Equal("empty", ThingLoader.GetThing(TypeThing.Suit, "Crown").name);
+
+        string path = Path.Combine(dir, "things.dat");
+        File.WriteAllText(path, File.ReadAllText(path).Replace("</ArrayOfThingSerializable>", "<ThingSerializable><name>Gone</name><open>true</open></ThingSerializable></ArrayOfThingSerializable>"));
+        new Game(dir).Island();
+        Assert.True(ThingLoader.OpenThing(TypeThing.Hat, "Santa"));
+        Assert.Equal(22, ThingLoader.hats.Count + ThingLoader.suits.Count + ThingLoader.penguenHats.Count);
     }
 }
