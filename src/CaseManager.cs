@@ -64,9 +64,9 @@ public class CaseManager : MonoBehaviour
 
         // Range(0, 100) gives 0..99 and the test is <=, so a probability of 30 passes 31 values
         // out of 100.
-        int tr = Random.Range(0, 100);
+        int roll = Random.Range(0, 100);
 
-        if (tr <= probability)
+        if (roll <= probability)
         {
             StaticVariables.tryWitoutCase = 0;
             Player type = Player.Standart;
@@ -184,7 +184,7 @@ public class CaseManager : MonoBehaviour
                 case CarouselState.Start:
                     if (StaticVariables.gaV3 != null)
                         StaticVariables.gaV3.LogScreen("Open carousel");
-                    OpenСarousel();
+                    OpenCarousel();
                     cState = CarouselState.Play;
                     break;
                 case CarouselState.Play:
@@ -216,7 +216,7 @@ public class CaseManager : MonoBehaviour
         }
     }
 
-    void OpenСarousel()
+    void OpenCarousel()
     {
         for (int i = 0; i < prefabsIconCase.Length; i++)
         {

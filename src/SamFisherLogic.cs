@@ -15,8 +15,8 @@ public class SamFisherLogic : TappedElement {
 	{
 		// About a 10% chance per tap, with values 90 to 99 out of 0 to 99. It is blocked until
 		// Enable resets the flag after the animation.
-		int procentIONGIBI = Random.Range(0,100);
-		if(procentIONGIBI >= 90 && click)
+		int percent = Random.Range(0,100);
+		if(percent >= 90 && click)
 		{
 			click = false;
 			_anim.SetBool("Open",true);

@@ -130,7 +130,7 @@ public class ThingLoader : MonoBehaviour {
 			Save();
 			things = new ThingSerializable[1];
 		}
-		download = DownloadLvls();
+		download = DownloadThings();
 		if(download)
 		{
 			int count =things1.Length;
@@ -140,16 +140,16 @@ public class ThingLoader : MonoBehaviour {
 			// order of entries must therefore never change.
 			if( count > things.Length)
 			{
-				ThingSerializable[] downloadLvls = things;
+				ThingSerializable[] savedThings = things;
 				
 				FirstInitial();
-				for(int i = 0; i < downloadLvls.Length ; i++)
+				for(int i = 0; i < savedThings.Length ; i++)
 				{
-					things[i] = downloadLvls[i];
+					things[i] = savedThings[i];
 				}
 				Save();
 				
-				download = DownloadLvls();
+				download = DownloadThings();
 			}
 		}
 
@@ -213,7 +213,7 @@ public class ThingLoader : MonoBehaviour {
 		return false;
 	}
 	
-	private bool DownloadLvls()
+	private bool DownloadThings()
 	{
 		XmlSerializer serializer = new XmlSerializer(typeof(ThingSerializable[]));
 		using TextReader reader = new StreamReader(Application.persistentDataPath+"/things.dat");
