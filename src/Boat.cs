@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Boat : MonoBehaviour 
 {
-	private bool a = false;
+	private bool opened = false;
 
 	void Start () 
 	{
@@ -15,7 +15,7 @@ public class Boat : MonoBehaviour
 		{
 			Animator _anim = GetComponent<Animator>();
 			_anim.SetBool("open", true);
-			a = true;
+			opened = true;
 		}
 		if (!ProgressLoader.OpenBoat)
 			gameObject.SetActive(false);
@@ -26,10 +26,10 @@ public class Boat : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		if (a)
+		if (opened)
 		{
 			Debug.Log ("++");
-			a = false;
+			opened = false;
 			StaticVariables.openNewObject = false;
 			StaticVariables.newObject = Player.empty;
 		}

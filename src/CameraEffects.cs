@@ -12,7 +12,7 @@ public class CameraEffects : MonoBehaviour
     public ParticleSystem snow, rain;
     public Color pilot,yellow,love,pumpkin;
     private String hat = string.Empty;
-    private bool tr;
+    private bool applied;
 
     public bool alwaysSnow,alwaysRain;
 
@@ -29,9 +29,9 @@ public class CameraEffects : MonoBehaviour
     {
         // The first frame always runs, so the effect is set even when the hat already matches the
         // empty starting value.
-        if (!tr || hat != DQLoader.Hat)
+        if (!applied || hat != DQLoader.Hat)
         {
-            tr = true;
+            applied = true;
 
             // Once the pumpkin effect has locked the overlay, hat changes may recolour it but
             // never hide it.

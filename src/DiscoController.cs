@@ -11,7 +11,7 @@ public class DiscoController : PlayerController
     bool useOneSave, saves;
     float _timerSave, timerSave = 1.8f;
 
-    bool t;
+    bool saveRolled;
 
     protected override void Awake()
     {
@@ -37,15 +37,15 @@ public class DiscoController : PlayerController
             {
                 _timerSave += Time.deltaTime;
                 _rigid.velocity = Vector2.zero;
-                t = false;
+                saveRolled = false;
             }
         }
-        // t stops a repeated save roll on every frame of the same death; it is cleared during a
+        // saveRolled stops a repeated save roll on every frame of the same death; it is cleared during a
         // rescue.
-        if (!alive && !saves && !t)
+        if (!alive && !saves && !saveRolled)
         {
             bool save = false;
-            t = true;
+            saveRolled = true;
             if (useOneSave)
             {
                 // Values 0..10 pass out of 0..99, so later deaths are saved 11 times in 100.

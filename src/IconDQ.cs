@@ -5,7 +5,7 @@ public class IconDQ : MonoBehaviour {
 
 	private Animator _anim;
 
-	private bool a;
+	private bool checkedPassed;
 
 	// Use this for initialization
 	void Start () 
@@ -17,11 +17,11 @@ public class IconDQ : MonoBehaviour {
 	void Update () 
 	{
 	
-		// a makes the check run once per instance; the animation plays only if the flag is seen on
+		// checkedPassed makes the check run once per instance; the animation plays only if the flag is seen on
 		// the Level screen.
-		if (DailyQuestPattern.imPassed && !a)
+		if (DailyQuestPattern.imPassed && !checkedPassed)
 		{
-			a = true;
+			checkedPassed = true;
 			if (StaticVariables.screen == Screen.Level)
 			{
 				_anim.SetBool("play", true);	

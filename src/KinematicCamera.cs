@@ -136,8 +136,8 @@ public class KinematicCamera : MonoBehaviour
         RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 500, GuiMask);
         if (hit.collider != null)
         {
-            ActiveElement go = hit.transform.GetComponent<ActiveElement>();
-            go.Action();
+            ActiveElement element = hit.transform.GetComponent<ActiveElement>();
+            element.Action();
             Debug.Log("Click on GUI: " + hit.transform.name);
         }
     }

@@ -311,12 +311,12 @@ public class MagazineController : MonoBehaviour
                 {
                     // Both X values are converted with the same y and z, so their difference is a
                     // world-space horizontal distance independent of screen resolution.
-                    Vector3 _v = SwipeCamera._cam.ScreenToWorldPoint(new Vector3(posX, 0f, 0f));
-                    Vector3 v = SwipeCamera._cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, 0, 0));
+                    Vector3 pressed = SwipeCamera._cam.ScreenToWorldPoint(new Vector3(posX, 0f, 0f));
+                    Vector3 released = SwipeCamera._cam.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, 0, 0));
                     // Positive means the pointer moved left, which turns to the next page.
                     // Example: press at world x 8 and release at world x 2 gives 6, which is over
                     // the default edge of 5.
-                    posX = -v.x + _v.x;
+                    posX = -released.x + pressed.x;
                     Swipe();
 
                 }
@@ -1317,28 +1317,28 @@ public class MagazineController : MonoBehaviour
             imageYesNo.SetActive(true);
         }
     }
-    public void ClickOnLvlBtn(int a)
+    public void ClickOnLvlBtn(int map)
     {
         // Only positive ids are remembered for play. Zero or negative selects random play, and
         // SetMark only moves the mark for -1 or 6 to 13.
-        if (a > 0)
+        if (map > 0)
         {
             playOnMap = true;
-            level = a;
+            level = map;
         }
         else
         {
             playOnMap = false;
         }
-        SetMark(a);
+        SetMark(map);
     }
     /// <summary>
     /// Ids match SetRecord: 6 to 13 are levels and -1 is random. Any other value leaves the mark
     /// where it is.
     /// </summary>
-    void SetMark(int a)
+    void SetMark(int map)
     {
-        switch (a)
+        switch (map)
         {
             case -1:
                 _markRect.position = btnRnd.transform.position;
@@ -1374,10 +1374,10 @@ public class MagazineController : MonoBehaviour
     /// Sets openDoubleScreen so navigation is blocked, and hides the tap areas so the message
     /// cannot be stacked. ClickOnMSGTask undoes both.
     /// </summary>
-    public void ClickOnTask(int a)
+    public void ClickOnTask(int task)
     {
         openDoubleScreen = true;
-        switch (a)
+        switch (task)
         {
             case 1:
                 taskMSGtext.text = DQLoader.Q1.text;

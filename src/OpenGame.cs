@@ -5,10 +5,10 @@ public class OpenGame : MonoBehaviour {
 
     public GoogleAnalyticsV3 gav3;
     /// <summary>
-    /// These are the taps needed to leave the splash. With a = 2, the second press loads the next
+    /// These are the taps needed to leave the splash. With tapsToClose = 2, the second press loads the next
     /// scene.
     /// </summary>
-    private int a = 2;
+    private int tapsToClose = 2;
     private float _timer = 0.2f;
 
 	private void Awake()
@@ -29,9 +29,9 @@ public class OpenGame : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
     {
-        if(Input.GetMouseButtonDown(0)) {   a--; }
-        // Once a reaches zero, Close runs on every frame until the scene switch happens.
-        if(a<=0) Close();
+        if(Input.GetMouseButtonDown(0)) {   tapsToClose--; }
+        // Once tapsToClose reaches zero, Close runs on every frame until the scene switch happens.
+        if(tapsToClose<=0) Close();
     }
     
     public void Close()

@@ -97,9 +97,9 @@ public class SwipeCamera : MonoBehaviour {
 	/// The camera jumps to the area of the island that shows the newly opened object. The empty
 	/// object instead plays the boat animation, which locks input until DisableAnimatedBoat runs.
 	/// </summary>
-	public  void NewPosition(Player pp)
+	public  void NewPosition(Player player)
 	{
-		switch(pp)
+		switch(player)
 		{ 
 			case Player.Acorn:
 			case Player.TV:
@@ -298,12 +298,12 @@ public class SwipeCamera : MonoBehaviour {
             {
 
 
-                TappedElement click = hit.transform.GetComponent<TappedElement>();
+                TappedElement element = hit.transform.GetComponent<TappedElement>();
 
-                if (click != null)
+                if (element != null)
                 {  
-                    click.Action();  
-                    this.click = true; 
+                    element.Action();  
+                    click = true; 
                     _delay = 0;
                     Debug.Log("Click on GUI: "+ hit.transform.name); 
                 }
