@@ -17,7 +17,7 @@ public class CrossNmeters : DailyQuestPattern {
 	{
 
 		// Scene indices below 3 are not levels, so quests ignore them.
-		if (StaticVariables.screen == Screen.Level && !passed && Application.loadedLevel >= 3)
+		if (StaticVariables.screen == Screen.Level && !passed && Application.loadedLevel >= LevelLoader.NoLevelScene)
 		{
 			// set stays true until the screen leaves Level, so one run adds at most one.
 			if (StaticVariables.bottle.position.x >= N && ! set)

@@ -18,7 +18,7 @@ public class CrossNmetersRow : DailyQuestPattern {
 	{
 
 		// Judged once per game over; set clears when the screen changes.
-		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= 3 && !passed)
+		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= LevelLoader.NoLevelScene && !passed)
 		{
 			if (!set)
 			{
@@ -55,7 +55,7 @@ public class CrossNmetersRow : DailyQuestPattern {
 	{
 
 
-		if (StaticVariables.screen == Screen.Level && Application.loadedLevel >= 3)
+		if (StaticVariables.screen == Screen.Level && Application.loadedLevel >= LevelLoader.NoLevelScene)
 		{
 			GUI.Label(new Rect(10,50,100,100),"progress: " + current.ToString()+ " / " + need.ToString());
 		}

@@ -16,7 +16,7 @@ public class CrossNmetersSpecHero : DailyQuestPattern {
 	public override void Update ()
 	{
 
-		if (StaticVariables.screen == Screen.Level && !passed && Application.loadedLevel >= 3)
+		if (StaticVariables.screen == Screen.Level && !passed && Application.loadedLevel >= LevelLoader.NoLevelScene)
 		{
 			if (StaticVariables.bottle.position.x >= N && ! set && player == StaticVariables.player)
 			{

@@ -15,7 +15,7 @@ public class DieFromSeagull : DailyQuestPattern {
 	public override void Update ()
 	{
 
-		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= 3 && !passed)
+		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= LevelLoader.NoLevelScene && !passed)
 		{
 			if (! set && StaticVariables.killWithSeagull)
 			{

@@ -14,7 +14,7 @@ public class DropOut : DailyQuestPattern {
 	public override void Update ()
 	{
 
-		if (StaticVariables.screen == Screen.Level && Application.loadedLevel >= 3 && !passed)
+		if (StaticVariables.screen == Screen.Level && Application.loadedLevel >= LevelLoader.NoLevelScene && !passed)
 		{
 			if (StaticVariables.dropOut)
 			{

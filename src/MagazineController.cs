@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using UnityEngine.Advertisements;
 
 /// <summary>
-/// Page order is load-bearing: Swipe steps by ±1, ClickRight/ClickLeft wrap on the numeric values 2
-/// (Store1) and 6 (Store5), and journal is indexed by (int)status, so reordering or inserting
+/// Page order is load-bearing: Swipe steps by ±1, ClickRight/ClickLeft wrap on the order between
+/// Store1 and Store5, and journal is indexed by (int)status, so reordering or inserting
 /// values breaks all three.
 /// </summary>
 public enum Magazine { Open, Today, Store1, Store2, Store3, Store4, Store5, Records, Map, Close }
@@ -1015,14 +1015,14 @@ public class MagazineController : MonoBehaviour
     }
 
     /// <summary>
-    /// Store paging wraps: past Store5 (6) it returns to Store1.
+    /// Store paging wraps: past Store5 it returns to Store1.
     /// </summary>
     public void ClickRight()
     {
         if (openDoubleScreen) return;
         print("old: " + status);
         status = status + 1;
-        if ((int)status > 6)
+        if (status > Magazine.Store5)
         {
             status = Magazine.Store1;
         }
@@ -1030,14 +1030,14 @@ public class MagazineController : MonoBehaviour
     }
 
     /// <summary>
-    /// Before Store1 (2) it wraps to Store5.
+    /// Before Store1 it wraps to Store5.
     /// </summary>
     public void ClickLeft()
     {
         if (openDoubleScreen) return;
         print("old: " + status);
         status = status - 1;
-        if ((int)status < 2)
+        if (status < Magazine.Store1)
         {
             status = Magazine.Store5;
         }

@@ -26,7 +26,7 @@ public class PlayDifferentHero : DailyQuestPattern {
 	{
 
 		// oneTest and set both latch one check per game over; both clear when the screen changes.
-		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= 3 && !passed)
+		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= LevelLoader.NoLevelScene && !passed)
 		{
 			if (! oneTest)
 			{ 

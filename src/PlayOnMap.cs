@@ -16,7 +16,7 @@ public class PlayOnMap : DailyQuestPattern {
 	public override void Update ()
 	{
 
-		if (StaticVariables.screen == Screen.Level && Application.loadedLevel >= 3 && !passed)
+		if (StaticVariables.screen == Screen.Level && Application.loadedLevel >= LevelLoader.NoLevelScene && !passed)
 		{
 			if (Application.loadedLevel == map && ! set)
 			{

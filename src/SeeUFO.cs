@@ -14,7 +14,7 @@ public class SeeUFO : DailyQuestPattern {
 	public override void Update ()
 	{
 
-		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= 3 && !passed)
+		if (StaticVariables.screen == Screen.GameOver && Application.loadedLevel >= LevelLoader.NoLevelScene && !passed)
 		{
 			if (StaticVariables.player == Player.DiscoBall)
 			{
