@@ -26,15 +26,14 @@ public class BlockLogic : MonoBehaviour {
 		{
 		// x is pinned to the spawn position so the block only moves vertically.
 		_rigid.position = new Vector2(pos.x,_rigid.position.y);
-		float ap = 0;
+		float force = 0;
 		if(_rigid.position.y < StaticVariables.downLine)
 		{
 			// Below downLine an upward buoyancy of ro × V × g is added. gravity.y is negative, so
 			// subtracting it pushes up.
-			float sila = StaticVariables.ro * V * Physics2D.gravity.y ;
-			ap -= sila;
+			force -= StaticVariables.ro * V * Physics2D.gravity.y ;
 		}
-		_rigid.AddForce(new Vector2(0, ap));
+		_rigid.AddForce(new Vector2(0, force));
 		}
 	}
 

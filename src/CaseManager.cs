@@ -125,8 +125,7 @@ public class CaseManager : MonoBehaviour
 
     Player GetRandomPlayerFromList(List<Player> list)
     {
-        int countList = list.Count;
-        int numberCase = Random.Range(0, countList);
+        int numberCase = Random.Range(0, list.Count);
         if (StaticVariables.gaV3 != null)
             StaticVariables.gaV3.LogEvent("GENERATE CASE", list[numberCase].ToString(), string.Empty, 0);
         return list[numberCase];

@@ -260,9 +260,8 @@ public static class DQLoader{
 		int min = DateTime.Now.Minute;
 		int sec = DateTime.Now.Second;
 
-		int numberDQ1 = 0;
 		// Adding and subtracting date leaves an index in 0..length-1.
-		numberDQ1 = UnityEngine.Random.Range(date, date + allDQs.Length);
+		int numberDQ1 = UnityEngine.Random.Range(date, date + allDQs.Length);
 		numberDQ1 -= date;
 
 		int numberDQ2 = 0;

@@ -49,7 +49,7 @@ public class DiscoController : PlayerController
             if (useOneSave)
             {
                 // Values 0..10 pass out of 0..99, so later deaths are saved 11 times in 100.
-                save = Random.Range(0, 100) <= 10 ? true : false;
+                save = Random.Range(0, 100) <= 10;
             }
             else
             {

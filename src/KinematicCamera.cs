@@ -136,8 +136,7 @@ public class KinematicCamera : MonoBehaviour
         RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 500, GuiMask);
         if (hit.collider != null)
         {
-            ActiveElement element = hit.transform.GetComponent<ActiveElement>();
-            element.Action();
+            hit.transform.GetComponent<ActiveElement>().Action();
             Debug.Log("Click on GUI: " + hit.transform.name);
         }
     }

@@ -888,8 +888,7 @@ public class MagazineController : MonoBehaviour
     /// </summary>
     void SetDigit(int num, Image d1, Image d2)
     {
-        int des = num;
-        des = des / 10;
+        int des = num / 10;
         int uni = num - des * 10;
         if (des >= 0 && des < 10)
         {
@@ -932,8 +931,7 @@ public class MagazineController : MonoBehaviour
         Image d1 = g.transform.FindChild("d1").GetComponent<Image>();
         Image d2 = g.transform.FindChild("d2").GetComponent<Image>();
         Image d3 = g.transform.FindChild("d3").GetComponent<Image>();
-        int i = LevelLoader.RecordDistance(map);
-        SetDigit(i, d3, d2, d1, d0);
+        SetDigit(LevelLoader.RecordDistance(map), d3, d2, d1, d0);
     }
     //magazine
     public void ClickExit()

@@ -76,8 +76,7 @@ public class PlayerController : MonoBehaviour
             {
                 // Gravity y is negative, so subtracting this pushes the bottle up like buoyancy
                 // below the lower line.
-                float add = StaticVariables.ro * V * Physics2D.gravity.y;
-                sumF -= add;
+                sumF -= StaticVariables.ro * V * Physics2D.gravity.y;
             }
 
             if (Input.GetMouseButton(0) && nowBottleVolume > 0)
@@ -124,7 +123,6 @@ public class PlayerController : MonoBehaviour
 
     void OnCollisionEnter2D()
     {
-        float sp = Mathf.Abs(_rigid.velocity.y);
     }
 
     void FixedUpdate()

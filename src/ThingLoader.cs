@@ -133,12 +133,10 @@ public class ThingLoader : MonoBehaviour {
 		download = DownloadThings();
 		if(download)
 		{
-			int count =things1.Length;
-			
 			// When the inspector list has grown beyond the saved file, the saved flags are copied
 			// over the start of the inspector array, by index, and the result is saved again. The
 			// order of entries must therefore never change.
-			if( count > things.Length)
+			if( things1.Length > things.Length)
 			{
 				ThingSerializable[] savedThings = things;
 				
