@@ -8,9 +8,9 @@ public class ForTextAnimation : MonoBehaviour {
 	public Text _t;
 
 	public string[] str; 
-	private int i = 0;
+	private int index = 0;
 	
-	private int _i = -1;
+	private int shownIndex = -1;
 
 	// Use this for initialization
 	void Start () 
@@ -23,10 +23,10 @@ public class ForTextAnimation : MonoBehaviour {
 	{
 	
 		// Writes the text only when the index changes, not every frame.
-		if (_i != i)
+		if (shownIndex != index)
 		{
-			_t.text = str[i];
-			_i = i;
+			_t.text = str[index];
+			shownIndex = index;
 		}
 	}
 
@@ -35,6 +35,6 @@ public class ForTextAnimation : MonoBehaviour {
 	/// </summary>
 	public void Next()
 	 {
-		i++;
+		index++;
 	}
 }

@@ -7,7 +7,7 @@ public class PlayDifferentHero : DailyQuestPattern {
 
 	private bool oneTest = false;
 
-	private Player[] p;
+	private Player[] played;
 
 	private int cursor = 0;
 
@@ -15,9 +15,9 @@ public class PlayDifferentHero : DailyQuestPattern {
 	{
 
 		// Holds the players seen; N must be at least need, or NewPerson writes past the end.
-		p = new Player[N];
-		for (int i = 0; i < p.Length; i++)
-			p[i] = Player.empty;
+		played = new Player[N];
+		for (int i = 0; i < played.Length; i++)
+			played[i] = Player.empty;
 
 		base.Start ();
 	}
@@ -55,17 +55,17 @@ public class PlayDifferentHero : DailyQuestPattern {
 	}
 
 	/// <summary>
-	/// Returns true and records the player if it is not in p yet; Player.empty fills unused slots.
+	/// Returns true and records the player if it is not in played yet; Player.empty fills unused slots.
 	/// </summary>
 	private bool NewPerson(Player player)
 	{
 
 		Debug.Log ("NewPerson");
-		for (int i = 0;	i < p.Length; i++)
-			if (player == p[i])
+		for (int i = 0;	i < played.Length; i++)
+			if (player == played[i])
 				return false;
 
-		p[cursor] = player;
+		played[cursor] = player;
 		cursor++;
 
 		return true;
