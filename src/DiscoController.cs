@@ -40,8 +40,8 @@ public class DiscoController : PlayerController
                 saveRolled = false;
             }
         }
-        // saveRolled stops a repeated save roll on every frame of the same death; it is cleared during a
-        // rescue.
+        // saveRolled stops a repeated save roll on every frame of the same death; it is cleared
+        // during a rescue.
         if (!alive && !saves && !saveRolled)
         {
             bool save = false;

@@ -17,8 +17,8 @@ public class IconDQ : MonoBehaviour {
 	void Update () 
 	{
 	
-		// checkedPassed makes the check run once per instance; the animation plays only if the flag is seen on
-		// the Level screen.
+		// checkedPassed makes the check run once per instance; the animation plays only if the flag
+		// is seen on the Level screen.
 		if (DailyQuestPattern.imPassed && !checkedPassed)
 		{
 			checkedPassed = true;

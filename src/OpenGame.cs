@@ -5,8 +5,8 @@ public class OpenGame : MonoBehaviour {
 
     public GoogleAnalyticsV3 gav3;
     /// <summary>
-    /// These are the taps needed to leave the splash. With tapsToClose = 2, the second press loads the next
-    /// scene.
+    /// These are the taps needed to leave the splash. With tapsToClose = 2, the second press loads
+    /// the next scene.
     /// </summary>
     private int tapsToClose = 2;
     private float _timer = 0.2f;

@@ -55,7 +55,8 @@ public class PlayDifferentHero : DailyQuestPattern {
 	}
 
 	/// <summary>
-	/// Returns true and records the player if it is not in played yet; Player.empty fills unused slots.
+	/// Returns true and records the player if it is not in played yet; Player.empty fills unused
+	/// slots.
 	/// </summary>
 	private bool NewPerson(Player player)
 	{
